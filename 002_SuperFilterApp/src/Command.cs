@@ -1,0 +1,56 @@
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB.Architecture;
+
+namespace SuperFilterApp
+{
+    [Transaction(TransactionMode.Manual)]
+    public class Command : IExternalCommand
+    {
+
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            // In docked mode the button only toggles pane visibility and never changes the
+            // selection itself.
+            if (Settings.DocablePane)
+            {
+                if (Settings.IsVisible)
+                {
+                    Settings.SuperFilterPane().Hide();
+                    Settings.IsVisible = false;
+                }
+                else
+                {
+                    Settings.SuperFilterPane().Show();
+                    Settings.IsVisible = true;
+                }
+                return Result.Succeeded;
+            }
+            Window a = new Window(commandData.Application.ActiveUIDocument.Document);
+            a.ShowDialog();
+            // A cancelled dialog ends with Cancelled, so no transaction is opened and the
+            // selection stays as it was.
+            if (a.Canseled)
+            {
+                return Result.Cancelled;
+            }
+
+            using (Autodesk.Revit.DB.Transaction t = new Transaction(commandData.Application.ActiveUIDocument.Document, "SuperFilter"))
+            {
+                t.Start();
+
+                UIDocument uidoc = commandData.Application.ActiveUIDocument;
+
+                // Selection is replaced, not added to, with the ids the dialog returned.
+                uidoc.Selection.SetElementIds(a.Get_Selected());
+
+                commandData.Application.ActiveUIDocument.Document.Regenerate();
+                commandData.Application.ActiveUIDocument.RefreshActiveView();
+                t.Commit();
+            }
+            return Result.Succeeded;
+        }
+
+    }
+}
