@@ -14,9 +14,10 @@ namespace superFilter
     {
         public SuperExpand()
         {
-            this.InitializeComponent();
-
+            // Items is set first: the box starts checked, and its handler reads Items.
             this.Items = new List<object>();
+
+            this.InitializeComponent();
         }
 
         /// <summary>
@@ -145,6 +146,9 @@ namespace superFilter
                 se.OnSelected += new EventHandler(itemexp_OnSelected);
             }
             Items.Add(item);
+            // The items shown under the header: UIElements as themselves, others as their text.
+            this.ItemsList.Items.Add(item);
+            this.CountTextblock.Text = this.Count.ToString();
         }
 
         /// <summary>
@@ -265,6 +269,7 @@ namespace superFilter
         /// <param name="e"></param>
         private void IsSelectedChk_Checked(object sender, RoutedEventArgs e)
         {
+            this._isSelected = this.IsSelectedChk.IsChecked;
             bool b;
 
             // Going indeterminate does not push down, since a mixed state comes from children
