@@ -93,6 +93,8 @@ namespace SuperFilterApp
             application.ControlledApplication.DocumentOpened += ControlledApplication_DocumentOpened;
             application.ViewActivated += application_ViewActivated;
             application.ControlledApplication.DocumentCreated += ControlledApplication_DocumentCreated;
+            application.Idling += application_Idling;
+            SelectionCanged += App_SelectionCanged;
             // The tab extension is built once here and handed to every options dialog, so the same
             // OptionUserControl instance is reused each time the dialog opens.
             CreateOptionTab();
@@ -141,7 +143,9 @@ namespace SuperFilterApp
             if (Settings.Refresh_Type == Settings.RefreshType.SelectionChanged)
             {
                 var app = sender as UIApplication;
-                Check_Selection(app.ActiveUIDocument.Document);
+                // Revit idles also while no document is open.
+                if (app.ActiveUIDocument != null)
+                    Check_Selection(app.ActiveUIDocument.Document);
             }
         }
 
@@ -157,8 +161,9 @@ namespace SuperFilterApp
             ICollection<ElementId> ids = doc1.Selection.GetElementIds();
             if (Settings.selIds.Count != ids.Count)
             {
-                // SelectionCanged is raised without a null check, so it throws if no handler is
-                // subscribed.
+                // The live selection becomes the last known one, so each change rebuilds the tree
+                // once.
+                Settings.selIds = new List<ElementId>(ids);
                 SelectionCanged(doc1, new EventArgs());
                 return;
             }
@@ -177,6 +182,7 @@ namespace SuperFilterApp
                 }
                 if (!rez)
                 {
+                    Settings.selIds = new List<ElementId>(ids);
                     SelectionCanged(doc1, new EventArgs());
                     return;
                 }

@@ -78,6 +78,7 @@ namespace SuperFilterApp
             RefreshBtn.Content = Settings.refreshString;
             AddBtn.Content = Settings.addString;
             SelectBtn.Content = Settings.selectString;
+            AddAllbutton.Content = Settings.addAll;
         }
 
         #region docable pane
@@ -236,6 +237,10 @@ namespace SuperFilterApp
             if (Settings.ByButton == false)
             {
                 IsChanged = true;
+                // In the pane a tree change applies the selection as the Select button does; the
+                // dialog applies its selection on OK alone.
+                if (Settings.main == this)
+                    ChangeSelected();
             }
         }
         #region Groups
