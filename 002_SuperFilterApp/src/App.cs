@@ -132,11 +132,15 @@ namespace SuperFilterApp
         {
             _mainpage.Refresh();
         }
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
         private BitmapSource LoadBitmap(System.Drawing.Bitmap source)
         {
-            // The HBITMAP from GetHbitmap is not released here, so each call leaves one GDI handle
-            // behind; it runs twice at startup.
-            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(source.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            // The HBITMAP from GetHbitmap is copied into the BitmapSource, then released.
+            IntPtr hBitmap = source.GetHbitmap();
+            BitmapSource bitmap = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(hBitmap);
+            return bitmap;
         }
         private void application_Idling(object sender, IdlingEventArgs e)
         {

@@ -285,11 +285,11 @@ namespace SuperFilterApp
             internal override void CreateGroups()
             {
                 List<ElementId> ids = new List<ElementId>();
-                ids.AddRange(Elements);
+                // Ids no longer in the document (GetElement returns null) are left out, so el below
+                // is never null.
+                ids.AddRange(Elements.Where(id => vnDocument.GetElement(id) != null));
                 while (ids.Count != 0)
                 {
-                    // GetElement returns null for an id that is no longer in the document. The
-                    // el.Category read below would then throw.
                     Element el = vnDocument.GetElement(ids.First());
                     Category cat = el.Category;
                     if(cat == null)

@@ -18,20 +18,22 @@ namespace SuperFilterApp
 
             // With SelectByEvent, the selection is applied here, because this handler is where the
             // API may be called. Regenerate and RefreshActiveView run inside the open transaction,
-            // before the commit.
-            Transaction trans = new Transaction(app.ActiveUIDocument.Document, "Change Selection");
-            trans.Start();
-
-            if (Settings.SelectByEvent)
+            // before the commit. If one of them throws, disposing rolls the transaction back.
+            using (Transaction trans = new Transaction(app.ActiveUIDocument.Document, "Change Selection"))
             {
-                UIDocument uidoc = app.ActiveUIDocument;
-                uidoc.Selection.SetElementIds(Settings.selIds);
+                trans.Start();
+
+                if (Settings.SelectByEvent)
+                {
+                    UIDocument uidoc = app.ActiveUIDocument;
+                    uidoc.Selection.SetElementIds(Settings.selIds);
+                }
+
+                app.ActiveUIDocument.Document.Regenerate();
+                app.ActiveUIDocument.RefreshActiveView();
+
+                trans.Commit();
             }
-
-            app.ActiveUIDocument.Document.Regenerate();
-            app.ActiveUIDocument.RefreshActiveView();
-
-            trans.Commit();
 
             Settings.main.IsChanged = false;
         }     
