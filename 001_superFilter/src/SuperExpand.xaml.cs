@@ -176,17 +176,16 @@ namespace superFilter
                 {
                     SuperExpand se = o as SuperExpand;
 
-                    bool? blah = se.IsSelected;
+                    bool? childSelected = se.IsSelected;
                     if (sel == null)
                     {
-                        sel = blah;
+                        sel = childSelected;
                     }
                     // Returns null as soon as one child differs from the first or any child is
                     // itself mixed; e.g. true, true, false yields null.
-                    if ((sel != blah) || sel == null)
+                    if ((sel != childSelected) || sel == null)
                     {
-                        bool? xxx = null;
-                        return xxx;
+                        return null;
                     }
                 }
                 
@@ -212,12 +211,7 @@ namespace superFilter
                 {
                     // When mixed, only subgroups are summed, so plain items directly inside a
                     // mixed group count as unselected.
-                    var dat = this.Items.OfType<SuperExpand>().Select(se =>
-                        {
-                            return se;
-                        });
-
-                    foreach (SuperExpand se in dat)
+                    foreach (SuperExpand se in this.Items.OfType<SuperExpand>())
                     {
                         retVal += se.CountSelected;
                     }
@@ -270,23 +264,22 @@ namespace superFilter
         private void IsSelectedChk_Checked(object sender, RoutedEventArgs e)
         {
             this._isSelected = this.IsSelectedChk.IsChecked;
-            bool b;
+            bool claimedPushDown;
 
             // Going indeterminate does not push down, since a mixed state comes from children
             // rather than the user.
             if (this.IsSelectedChk.IsChecked != null)
             {
-                b = true;
                 // Only the outermost handler claims the flag; nested handlers triggered by child
                 // setters see it set and leave clearing to the outermost one.
                 if (triggers.IsPushedDown)
                 {
-                    b = false;
+                    claimedPushDown = false;
                 }
                 else
                 {
                     triggers.IsPushedDown = true;
-                    b = true;
+                    claimedPushDown = true;
                 }
 
                 foreach (object o in this.Items)
@@ -307,7 +300,7 @@ namespace superFilter
                     }
                 }
 
-                if (b)
+                if (claimedPushDown)
                 {
                     triggers.IsPushedDown = false;
                 }
