@@ -33,19 +33,19 @@ namespace SuperFilterApp
             // The pane id is rebuilt from the same Guid string in GetPane and
             // Settings.SuperFilterPane, so PlaneGuid must stay fixed or the registered pane can no
             // longer be found.
-            DockablePaneId Guid = new DockablePaneId(new Guid(Settings.PlaneGuid));
+            DockablePaneId paneId = new DockablePaneId(new Guid(Settings.PlaneGuid));
             app = application;
 
             _mainpage = new MainPage();
             // Revit only accepts dockable pane registration during startup, so the page is created
             // and registered here even when the dialog mode is in use.
-            application.RegisterDockablePane(Guid, "Super Filter", _mainpage);
+            application.RegisterDockablePane(paneId, "Super Filter", _mainpage);
             Settings.main = _mainpage;
 
-            SuperFilterEvent evLevel = new SuperFilterEvent();
+            SuperFilterEvent superFilterEvent = new SuperFilterEvent();
             // An ExternalEvent must be created inside a valid API context such as OnStartup; the
             // panel later raises it to get back into an API context from modeless WPF code.
-            Settings.extEvent = ExternalEvent.Create(evLevel);
+            Settings.extEvent = ExternalEvent.Create(superFilterEvent);
 
             string panelName = "Edit";
 
@@ -220,16 +220,15 @@ namespace SuperFilterApp
         private void Newdocument(Document doc)
         {
             _mainpage.CurrentDocument = doc;
-            var a = GetPane();
-            UIDocument doc1 = new UIDocument(doc);
+            GetPane();
 
 
         }
 
         private DockablePane GetPane()
         {
-            DockablePaneId Guid = new DockablePaneId(new Guid(Settings.PlaneGuid));
-            return app.GetDockablePane(Guid);
+            DockablePaneId paneId = new DockablePaneId(new Guid(Settings.PlaneGuid));
+            return app.GetDockablePane(paneId);
         }
     }
 }

@@ -26,11 +26,11 @@ namespace SuperFilterApp
                 }
                 return Result.Succeeded;
             }
-            Window a = new Window(commandData.Application.ActiveUIDocument.Document);
-            a.ShowDialog();
+            Window dialog = new Window(commandData.Application.ActiveUIDocument.Document);
+            dialog.ShowDialog();
             // A cancelled dialog ends with Cancelled, so no transaction is opened and the
             // selection stays as it was.
-            if (a.Canseled)
+            if (dialog.Canseled)
             {
                 return Result.Cancelled;
             }
@@ -42,7 +42,7 @@ namespace SuperFilterApp
                 UIDocument uidoc = commandData.Application.ActiveUIDocument;
 
                 // Selection is replaced, not added to, with the ids the dialog returned.
-                uidoc.Selection.SetElementIds(a.Get_Selected());
+                uidoc.Selection.SetElementIds(dialog.Get_Selected());
 
                 commandData.Application.ActiveUIDocument.Document.Regenerate();
                 commandData.Application.ActiveUIDocument.RefreshActiveView();

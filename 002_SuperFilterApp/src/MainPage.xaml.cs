@@ -119,9 +119,9 @@ namespace SuperFilterApp
 
             // Cast throws InvalidCastException if the control returns an item that is not an
             // ElementId.
-            var q = from ElementId id in _control.GetSelected().Cast<ElementId>() select id;
+            var q = from ElementId id in _control.GetSelected() select id;
 
-            res.AddRange(q.ToList());
+            res.AddRange(q);
 
             return res;
         }
@@ -195,9 +195,8 @@ namespace SuperFilterApp
         /// </summary>
         void AddExpands(List<ElementId> ids)
         {
-            var sel = ids;
             AllGroup gr = new AllGroup(_currentDoc);
-            gr.Elements = sel;
+            gr.Elements = ids;
             gr.Name = Settings.allstr;
             gr.CreateGroups();
             SuperExpand exp = CreateExpand(gr);
@@ -305,7 +304,7 @@ namespace SuperFilterApp
                     gr.Elements = filt.ToList();
                     gr.CreateGroups();
                     gr.Name = cat.Name;
-                    Groups.Add(gr as SelGroup);
+                    Groups.Add(gr);
                     foreach (ElementId idd in filt)
                     {
                         ids.Remove(idd);
@@ -350,7 +349,7 @@ namespace SuperFilterApp
                         {
                             g.Elements.Add(e.Id);
                         }
-                        Groups.Add(g as SelGroup);
+                        Groups.Add(g);
                         // Each FamilyGroup subdivides its elements by family name into TypeGroups.
                         // These have no subgroups, so they become the leaf level.
                         g.CreateGroups();
@@ -391,7 +390,7 @@ namespace SuperFilterApp
                     {
                         g.Elements.Add(e.Id);
                     }
-                    Groups.Add(g as SelGroup);                    
+                    Groups.Add(g);                    
                 }
                 SortGroups();
                 base.CreateGroups();

@@ -21,8 +21,8 @@ namespace SuperFilterApp
 
         public static DockablePane SuperFilterPane()
         {
-            DockablePaneId Guid = new DockablePaneId(new Guid(Settings.PlaneGuid));
-            return UIContrApp.GetDockablePane(Guid);
+            DockablePaneId paneId = new DockablePaneId(new Guid(Settings.PlaneGuid));
+            return UIContrApp.GetDockablePane(paneId);
         }
 
         public static bool IsVisible
